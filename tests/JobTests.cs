@@ -1,0 +1,248 @@
+// One test a job of shared/jobs.md through the real scripts in the example's scenes, then the rules they rest on.
+// One class, so that the tests, which share the engine's one loaded level, run one after another.
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+using static Scenes;
+
+public class JobTests {
+	public JobTests () {
+		Install ();
+		Input.held.Clear ();
+		Host.Load (1);
+		Host.Frame (30);
+	}
+
+	static T Find<T> (string name) where T : Component => Get (name).GetComponent<T> ();
+	static Vector3 Position (string name) => Get (name).transform.position;
+	static bool Carried (string item) => Get (item).transform.parent == Get ("pickUpPosition").transform;
+
+	static void Carry (string item, float x) {
+		Place ("Player", x);
+		Press (KeyCode.X);
+	}
+
+	static void SpawnDog () {
+		Carry ("Bone", -33f);
+		Place ("Player", 16f, -11.5f, 2);
+	}
+
+	static void Hold (KeyCode key, int frames) {
+		Input.held.Add (key);
+		Host.Frame (frames);
+		Input.held.Clear ();
+	}
+
+	[Fact]
+	public void Job01_TitleFillsTheViewAndTheStartButtonLoadsTheLevel () {
+		Host.Load (0);
+		Host.Frame ();
+		Assert.Equal (Camera.main.orthographicSize * 2f, Find<SpriteRenderer> ("Title").bounds.size.y, 3);
+		var play1 = Get ("StartButton").transform.Find ("play1").gameObject;
+		Input.mousePosition = new Vector3 (400f, 180f);
+		Host.Frame ();
+		Assert.True (play1.activeSelf);
+		Input.mousePosition = new Vector3 (400f, 500f);
+		Input.mouseReleased = true;
+		Host.Frame ();
+		Assert.False (play1.activeSelf);
+		Assert.Equal (0, Application.loadedLevel);
+		Input.mousePosition = new Vector3 (400f, 180f);
+		Input.mouseReleased = true;
+		Host.Frame ();
+		Assert.Equal (1, Application.loadedLevel);
+		Host.Load (0);
+		Get ("PlayButton").SendMessage ("loadLevel1");
+		Host.Frame ();
+		Assert.Equal (1, Application.loadedLevel);
+	}
+
+	[Fact]
+	public void Job02_WalkingJumpingAndTheLeaves () {
+		var body = Find<Rigidbody2D> ("Player");
+		var player = Find<PlayerController> ("Player");
+		Hold (KeyCode.LeftArrow, 1);
+		Assert.Equal (-5f, body.velocity.x);
+		Assert.Equal (-1f, Get ("Player").transform.localScale.x);
+		Host.Frame ();
+		Assert.Equal (0f, body.velocity.x);
+		Assert.False (Find<Animator> ("Player").GetBool ("isWalking"));
+		Press (KeyCode.Z);
+		Assert.Equal (12f, body.velocity.y);
+		Assert.True (player.isJumping && player.jumpAudio.isPlaying);
+		Place ("Player", -44f, -8f, 30);
+		body.velocity = new Vector2 (0f, 0f);
+		Press (KeyCode.Z);
+		Assert.Equal (0f, body.velocity.y);
+		Place ("Player", -44f, -11.5f, 1);
+		Assert.False (player.isJumping);
+		Input.held.Add (KeyCode.RightArrow);
+		Place ("Player", -40f, -11.5f, 2);
+		Assert.True (player.leavesAudio.isPlaying);
+		Place ("Player", -43f, -11.5f, 2);
+		Assert.False (player.leavesAudio.isPlaying);
+	}
+
+	[Fact]
+	public void Job03_CameraFollowsAndStopsAtTheEdges () {
+		Place ("Player", 0f, 0f);
+		Assert.Equal (0f, Camera.main.transform.position.x);
+		Place ("Player", -48f);
+		Assert.Equal (-50f + 5f * 4f / 3f, Camera.main.transform.position.x, 3);
+		Assert.Equal (-10f, Camera.main.transform.position.y, 3);
+		Place ("Player", 48f, 14f);
+		Assert.Equal (50f - 5f * 4f / 3f, Camera.main.transform.position.x, 3);
+		Assert.Equal (10f, Camera.main.transform.position.y, 3);
+	}
+
+	[Fact]
+	public void Job04_ParallaxFollowsTheCameraAndThePlayersHeight () {
+		Place ("Player", 10f, -9.5f);
+		Assert.Equal (-10f / 73.42f * 10f, Position ("Hills").x, 3);
+		Assert.Equal (1f, Position ("Hills").y, 3);
+	}
+
+	[Fact]
+	public void Job05_PickUpAndPutDown () {
+		Carry ("Egg", -31f);
+		Assert.True (Carried ("Egg"));
+		Assert.Equal (Position ("pickUpPosition"), Position ("Egg"));
+		Assert.True (GameManager.instance.pickup.isPlaying);
+		Assert.Equal (1f, Find<Animator> ("Player").GetLayerWeight (1));
+		Host.Frame (30);
+		Press (KeyCode.X);
+		Assert.Null (Get ("Egg").transform.parent);
+		Assert.Equal (Position ("pickUpPosition").y - 0.95f, Position ("Egg").y, 3);
+		Assert.Equal (0f, Find<Animator> ("Player").GetLayerWeight (1));
+	}
+
+	[Fact]
+	public void Job06_OneWayPlatformsOpenWhileInside () {
+		Place ("Player", -36f);
+		Assert.True (Find<Collider2D> ("Platform").isTrigger);
+		Place ("Player", -44f);
+		Assert.False (Find<Collider2D> ("Platform").isTrigger);
+		SpawnDog ();
+		Place ("dog", 20f, -10.9f, 1);
+		Assert.True (Find<Collider2D> ("DogPlatform").isTrigger);
+		Place ("dog", 15f, -10.9f, 1);
+		Assert.False (Find<Collider2D> ("DogPlatform").isTrigger);
+	}
+
+	[Fact]
+	public void Job07_DeathZoneReloadsTheLevel () {
+		var player = Get ("Player");
+		Place ("Player", 44f, -11.5f, 1);
+		Assert.True (player == null);
+		Assert.Equal (-44f, Position ("Player").x);
+		Assert.Equal (1, Application.loadedLevel);
+	}
+
+	[Fact]
+	public void Job08_BirdEggAndFeather () {
+		Place ("Player", -28f, -11.5f, 1);
+		Assert.Equal (1, Find<BirdController> ("bird").stage);
+		Host.Frame (40);
+		Assert.Equal (2, Find<BirdController> ("bird").stage);
+		Carry ("Egg", -31f);
+		Place ("Player", -24f, -11.5f, 2);
+		Assert.Equal (3, Find<BirdController> ("bird").stage);
+		Place ("Player", -20f, -11.5f, 60);
+		Assert.Equal (4, Find<BirdController> ("bird").stage);
+		Press (KeyCode.X);
+		Host.Frame ();
+		Assert.True (GameManager.instance.interact.isPlaying);
+		Assert.Equal (5, Find<BirdController> ("bird").stage);
+		Host.Frame (130);
+		Assert.Null (Get ("bird"));
+		Assert.Equal (Position ("MaoTree"), Position ("feth"));
+	}
+
+	[Fact]
+	public void Job09_NutKeyChestMapAndTheEnding () {
+		Place ("Player", 2f);
+		Assert.Equal (new Vector3 (2.69f, -12.13f).ToString (), Position ("nut").ToString ());
+		Press (KeyCode.X);
+		Place ("Player", 5f);
+		Press (KeyCode.X);
+		Host.Frame ();
+		Assert.Null (Get ("nut"));
+		Assert.True (Find<Animator> ("Squirrel").GetBool ("int"));
+		Assert.Equal (Position ("Squirrel").x + 0.85f, Position ("key").x, 3);
+		Carry ("key", 5.6f);
+		Place ("Player", 8f);
+		Press (KeyCode.X);
+		Host.Frame ();
+		Assert.Null (Get ("key"));
+		Assert.True (Find<Animator> ("Chest").GetBool ("open"));
+		Assert.Equal (Position ("Chest"), Position ("Map(Clone)"));
+		Press (KeyCode.X);
+		Host.Frame (20);
+		Assert.Equal (1, Application.loadedLevel);
+		Host.Frame (10);
+		Assert.Equal (2, Application.loadedLevel);
+	}
+
+	[Fact]
+	public void Job10_DogFollowsJumpsAndScaresTheBear () {
+		SpawnDog ();
+		Assert.Equal (new Vector3 (11.25f, -10.9f).ToString (), Position ("dog").ToString ());
+		Host.Frame ();
+		Assert.Equal (5f, Find<Rigidbody2D> ("dog").velocity.x);
+		Place ("dog", 15f, -10.9f, 50);
+		Assert.Equal (0f, Find<Rigidbody2D> ("dog").velocity.x);
+		Place ("Player", 20f, -7.8f, 1);
+		Assert.True (Find<DogController> ("dog").isJumping);
+		Place ("dog", 20f, -7.3f, 1);
+		Assert.False (Find<DogController> ("dog").isJumping);
+		Place ("Player", 30f, -11.5f, 1);
+		Assert.True (Find<Animator> ("Bear").GetBool ("isRoaring"));
+		Place ("Player", 26f, -11.5f, 1);
+		Assert.False (Find<Animator> ("Bear").GetBool ("isRoaring"));
+		Place ("dog", 29.5f, -10.9f, 1);
+		Assert.True (Find<Animator> ("Bear").GetBool ("run") && Find<Collider2D> ("Bear").isTrigger);
+		Assert.True (Find<Animator> ("dog").GetBool ("bark") && Find<AudioSource> ("dog").isPlaying);
+		Assert.Equal (0f, Find<Rigidbody2D> ("dog").velocity.x);
+		Place ("Player", 24f);
+		Press (KeyCode.X);
+		Host.Frame ();
+		Assert.Null (Get ("bone"));
+		Assert.True (Find<Animator> ("DogInt").GetBool ("int"));
+	}
+
+	[Fact]
+	public void Job11_FeatherToTheMoleOpensTheDoor () {
+		Place ("Player", -28f, -11.5f, 40);
+		Carry ("Egg", -31f);
+		Place ("Player", -24f, -11.5f, 60);
+		Place ("Player", -20f);
+		Press (KeyCode.X);
+		Host.Frame (130);
+		Carry ("feth", -14f);
+		Place ("Player", -4f);
+		Press (KeyCode.X);
+		Host.Frame ();
+		Assert.Null (Get ("feth"));
+		Assert.True (Find<Animator> ("Mole").GetBool ("int"));
+		Assert.True (Find<Collider2D> ("Door").isTrigger && Find<Animator> ("Door").GetBool ("open"));
+		Assert.True (Find<AudioSource> ("Door").isPlaying);
+	}
+
+	[Fact]
+	public void Job12_EndingEventsAndButtons () {
+		Host.Load (2);
+		Host.Frame ();
+		Get ("EndingFade").SendMessage ("setTriggerEnding");
+		Assert.True (Find<Animator> ("EndingStory").GetBool ("ending"));
+		Get ("EndingFade").SendMessage ("setDisable");
+		Assert.Null (Get ("EndingFade"));
+		var printed = new StringWriter ();
+		var console = Console.Out;
+		Console.SetOut (printed);
+		Get ("HomePage").SendMessage ("openHomePage");
+		Get ("Weibo").SendMessage ("openWeibo");
+		Console.SetOut (console);
+		Assert.Equal ("OpenURL http://homepage.example/\nOpenURL http://weibo.com/example_user/\n", printed.ToString ());
+	}
+}
