@@ -245,4 +245,87 @@ public class JobTests {
 		Console.SetOut (console);
 		Assert.Equal ("OpenURL http://homepage.example/\nOpenURL http://weibo.com/example_user/\n", printed.ToString ());
 	}
+
+	[Fact]
+	public void Player_JumpsOnlyAfterLandingAndJumpDelta_AndLandsOnlyOnBackground () {
+		var player = Find<PlayerController> ("Player");
+		Press (KeyCode.Z);
+		Place ("Player", -1f, -9f, 1);
+		Assert.True (player.isJumping);
+		Place ("Player", -44f, -11.5f, 1);
+		Assert.False (player.isJumping);
+		Press (KeyCode.Z);
+		Assert.False (player.isJumping);
+	}
+
+	[Fact]
+	public void PickUp_OneItemAtATime_AndNoPutDownMidJump () {
+		Carry ("Egg", -31f);
+		Place ("Player", -33f, -11.5f, 5);
+		Press (KeyCode.X);
+		Assert.False (Carried ("Bone"));
+		Host.Frame (30);
+		Press (KeyCode.Z);
+		Place ("Player", -33f, -8f);
+		Press (KeyCode.X);
+		Assert.True (Carried ("Egg"));
+	}
+
+	[Fact]
+	public void Bird_NestWaitsForStage4_AndADestroyedBirdIsNull () {
+		Carry ("Egg", -31f);
+		Place ("Player", -20f);
+		Press (KeyCode.X);
+		Host.Frame ();
+		var bird = Find<BirdController> ("bird");
+		Assert.Equal (0, bird.stage);
+		UnityEngine.Object.Destroy (bird.gameObject);
+		Carry ("Egg", -20f);
+		Place ("Player", -24f, -11.5f, 2);
+		Assert.Equal (0, bird.stage);
+	}
+
+	[Fact]
+	public void Dog_StillWithinMoveThreshold_AndJumpsTowardAPlayerAboveJumpThreshold () {
+		SpawnDog ();
+		var body = Find<Rigidbody2D> ("dog");
+		Place ("dog", 14.3f, -10.9f, 50);
+		Assert.Equal (0f, body.velocity.x);
+		Place ("dog", 14.1f, -10.9f, 1);
+		Assert.Equal (5f, body.velocity.x);
+		Place ("Player", 12f, -9.9f, 1);
+		Assert.False (Find<DogController> ("dog").isJumping);
+		Place ("Player", 12f, -9.7f, 1);
+		Assert.True (Find<DogController> ("dog").isJumping);
+		Assert.Equal (12f, body.velocity.y);
+	}
+
+	[Fact]
+	public void Bear_TheDogEndsItOnce_EvenWithThePlayerNear () {
+		SpawnDog ();
+		Place ("Player", 30f, -11.5f, 1);
+		Place ("dog", 29.5f, -10.9f, 1);
+		Assert.True (Find<Animator> ("Bear").GetBool ("run"));
+		Place ("dog", 15f, -10.9f, 1);
+		Place ("Player", 26f, -11.5f, 1);
+		Assert.True (Find<Animator> ("Bear").GetBool ("isRoaring"));
+	}
+
+	[Fact]
+	public void HandOvers_NothingWithoutTheItem_AndOnlyOnce () {
+		foreach (var (zone, x, parameter) in new[] { ("Squirrel", 5f, "int"), ("Chest", 8f, "open"), ("Mole", -4f, "int"), ("DogInt", 24f, "int") }) {
+			Place ("Player", x);
+			Press (KeyCode.X);
+			Assert.False (Find<Animator> (zone).GetBool (parameter));
+		}
+		Assert.False (GameManager.instance.interact.isPlaying);
+		Carry ("Bone", -33f);
+		Place ("Player", 24f);
+		Press (KeyCode.X);
+		Assert.True (GameManager.instance.interact.isPlaying);
+		GameManager.instance.interact.Stop ();
+		Host.Frame (30);
+		Press (KeyCode.X);
+		Assert.False (GameManager.instance.interact.isPlaying);
+	}
 }

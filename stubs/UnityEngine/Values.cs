@@ -5,7 +5,6 @@ namespace UnityEngine {
 	public struct Vector2 {
 		public float x, y;
 		public Vector2 (float x, float y) { this.x = x; this.y = y; }
-		public override string ToString () => $"({x:0.##}, {y:0.##})";
 	}
 
 	public struct Vector3 {
