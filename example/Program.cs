@@ -24,14 +24,10 @@ Host.Frame ();
 Say (1, $"left button released over it: scene {Application.loadedLevel}");
 
 Host.Frame (30);
-Input.held.Add (KeyCode.RightArrow);
-Host.Frame ();
+Press (KeyCode.RightArrow);
 Say (2, $"right arrow: {Walking ()}");
-Input.held.Clear ();
-Input.held.Add (KeyCode.LeftArrow);
-Host.Frame ();
+Press (KeyCode.LeftArrow);
 Say (2, $"left arrow: {Walking ()}");
-Input.held.Clear ();
 Host.Frame ();
 Say (2, $"no arrow: {Walking ()}");
 Press (KeyCode.Z);

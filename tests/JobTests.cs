@@ -28,12 +28,6 @@ public class JobTests {
 		Place ("Player", 16f, -11.5f, 2);
 	}
 
-	static void Hold (KeyCode key, int frames) {
-		Input.held.Add (key);
-		Host.Frame (frames);
-		Input.held.Clear ();
-	}
-
 	[Fact]
 	public void Job01_TitleFillsTheViewAndTheStartButtonLoadsTheLevel () {
 		Host.Load (0);
@@ -62,7 +56,7 @@ public class JobTests {
 	public void Job02_WalkingJumpingAndTheLeaves () {
 		var body = Find<Rigidbody2D> ("Player");
 		var player = Find<PlayerController> ("Player");
-		Hold (KeyCode.LeftArrow, 1);
+		Press (KeyCode.LeftArrow);
 		Assert.Equal (-5f, body.velocity.x);
 		Assert.Equal (-1f, Get ("Player").transform.localScale.x);
 		Host.Frame ();
