@@ -18,6 +18,7 @@ public static class Scenes {
 
 	// The active object of that name, else of that tag.
 	public static GameObject Get (string name) => GameObject.Find (name) ?? GameObject.FindWithTag (name);
+	public static T Get<T> (string name) where T : Component => Get (name).GetComponent<T> ();
 
 	// Host side: puts the object there, as walking there, and lets the given frames pass.
 	public static GameObject Place (string name, float x, float y = -11.5f, int frames = 30) {

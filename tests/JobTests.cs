@@ -14,7 +14,6 @@ public class JobTests {
 		Host.Frame (30);
 	}
 
-	static T Find<T> (string name) where T : Component => Get (name).GetComponent<T> ();
 	static Vector3 Position (string name) => Get (name).transform.position;
 	static bool Carried (string item) => Get (item).transform.parent == Get ("pickUpPosition").transform;
 
@@ -32,7 +31,7 @@ public class JobTests {
 	public void Job01_TitleFillsTheViewAndTheStartButtonLoadsTheLevel () {
 		Host.Load (0);
 		Host.Frame ();
-		Assert.Equal (Camera.main.orthographicSize * 2f, Find<SpriteRenderer> ("Title").bounds.size.y, 3);
+		Assert.Equal (Camera.main.orthographicSize * 2f, Get<SpriteRenderer> ("Title").bounds.size.y, 3);
 		var play1 = Get ("StartButton").transform.Find ("play1").gameObject;
 		Input.mousePosition = new Vector3 (400f, 180f);
 		Host.Frame ();
@@ -54,14 +53,14 @@ public class JobTests {
 
 	[Fact]
 	public void Job02_WalkingJumpingAndTheLeaves () {
-		var body = Find<Rigidbody2D> ("Player");
-		var player = Find<PlayerController> ("Player");
+		var body = Get<Rigidbody2D> ("Player");
+		var player = Get<PlayerController> ("Player");
 		Press (KeyCode.LeftArrow);
 		Assert.Equal (-5f, body.velocity.x);
 		Assert.Equal (-1f, Get ("Player").transform.localScale.x);
 		Host.Frame ();
 		Assert.Equal (0f, body.velocity.x);
-		Assert.False (Find<Animator> ("Player").GetBool ("isWalking"));
+		Assert.False (Get<Animator> ("Player").GetBool ("isWalking"));
 		Press (KeyCode.Z);
 		Assert.Equal (12f, body.velocity.y);
 		Assert.True (player.isJumping && player.jumpAudio.isPlaying);
@@ -103,25 +102,25 @@ public class JobTests {
 		Assert.True (Carried ("Egg"));
 		Assert.Equal (Position ("pickUpPosition"), Position ("Egg"));
 		Assert.True (GameManager.instance.pickup.isPlaying);
-		Assert.Equal (1f, Find<Animator> ("Player").GetLayerWeight (1));
+		Assert.Equal (1f, Get<Animator> ("Player").GetLayerWeight (1));
 		Host.Frame (30);
 		Press (KeyCode.X);
 		Assert.Null (Get ("Egg").transform.parent);
 		Assert.Equal (Position ("pickUpPosition").y - 0.95f, Position ("Egg").y, 3);
-		Assert.Equal (0f, Find<Animator> ("Player").GetLayerWeight (1));
+		Assert.Equal (0f, Get<Animator> ("Player").GetLayerWeight (1));
 	}
 
 	[Fact]
 	public void Job06_OneWayPlatformsOpenWhileInside () {
 		Place ("Player", -36f);
-		Assert.True (Find<Collider2D> ("Platform").isTrigger);
+		Assert.True (Get<Collider2D> ("Platform").isTrigger);
 		Place ("Player", -44f);
-		Assert.False (Find<Collider2D> ("Platform").isTrigger);
+		Assert.False (Get<Collider2D> ("Platform").isTrigger);
 		SpawnDog ();
 		Place ("dog", 20f, -10.9f, 1);
-		Assert.True (Find<Collider2D> ("DogPlatform").isTrigger);
+		Assert.True (Get<Collider2D> ("DogPlatform").isTrigger);
 		Place ("dog", 15f, -10.9f, 1);
-		Assert.False (Find<Collider2D> ("DogPlatform").isTrigger);
+		Assert.False (Get<Collider2D> ("DogPlatform").isTrigger);
 	}
 
 	[Fact]
@@ -136,18 +135,18 @@ public class JobTests {
 	[Fact]
 	public void Job08_BirdEggAndFeather () {
 		Place ("Player", -28f, -11.5f, 1);
-		Assert.Equal (1, Find<BirdController> ("bird").stage);
+		Assert.Equal (1, Get<BirdController> ("bird").stage);
 		Host.Frame (40);
-		Assert.Equal (2, Find<BirdController> ("bird").stage);
+		Assert.Equal (2, Get<BirdController> ("bird").stage);
 		Carry ("Egg", -31f);
 		Place ("Player", -24f, -11.5f, 2);
-		Assert.Equal (3, Find<BirdController> ("bird").stage);
+		Assert.Equal (3, Get<BirdController> ("bird").stage);
 		Place ("Player", -20f, -11.5f, 60);
-		Assert.Equal (4, Find<BirdController> ("bird").stage);
+		Assert.Equal (4, Get<BirdController> ("bird").stage);
 		Press (KeyCode.X);
 		Host.Frame ();
 		Assert.True (GameManager.instance.interact.isPlaying);
-		Assert.Equal (5, Find<BirdController> ("bird").stage);
+		Assert.Equal (5, Get<BirdController> ("bird").stage);
 		Host.Frame (130);
 		Assert.Null (Get ("bird"));
 		Assert.Equal (Position ("MaoTree"), Position ("feth"));
@@ -162,14 +161,14 @@ public class JobTests {
 		Press (KeyCode.X);
 		Host.Frame ();
 		Assert.Null (Get ("nut"));
-		Assert.True (Find<Animator> ("Squirrel").GetBool ("int"));
+		Assert.True (Get<Animator> ("Squirrel").GetBool ("int"));
 		Assert.Equal (Position ("Squirrel").x + 0.85f, Position ("key").x, 3);
 		Carry ("key", 5.6f);
 		Place ("Player", 8f);
 		Press (KeyCode.X);
 		Host.Frame ();
 		Assert.Null (Get ("key"));
-		Assert.True (Find<Animator> ("Chest").GetBool ("open"));
+		Assert.True (Get<Animator> ("Chest").GetBool ("open"));
 		Assert.Equal (Position ("Chest"), Position ("Map(Clone)"));
 		Press (KeyCode.X);
 		Host.Frame (20);
@@ -183,26 +182,26 @@ public class JobTests {
 		SpawnDog ();
 		Assert.Equal (new Vector3 (11.25f, -10.9f).ToString (), Position ("dog").ToString ());
 		Host.Frame ();
-		Assert.Equal (5f, Find<Rigidbody2D> ("dog").velocity.x);
+		Assert.Equal (5f, Get<Rigidbody2D> ("dog").velocity.x);
 		Place ("dog", 15f, -10.9f, 50);
-		Assert.Equal (0f, Find<Rigidbody2D> ("dog").velocity.x);
+		Assert.Equal (0f, Get<Rigidbody2D> ("dog").velocity.x);
 		Place ("Player", 20f, -7.8f, 1);
-		Assert.True (Find<DogController> ("dog").isJumping);
+		Assert.True (Get<DogController> ("dog").isJumping);
 		Place ("dog", 20f, -7.3f, 1);
-		Assert.False (Find<DogController> ("dog").isJumping);
+		Assert.False (Get<DogController> ("dog").isJumping);
 		Place ("Player", 30f, -11.5f, 1);
-		Assert.True (Find<Animator> ("Bear").GetBool ("isRoaring"));
+		Assert.True (Get<Animator> ("Bear").GetBool ("isRoaring"));
 		Place ("Player", 26f, -11.5f, 1);
-		Assert.False (Find<Animator> ("Bear").GetBool ("isRoaring"));
+		Assert.False (Get<Animator> ("Bear").GetBool ("isRoaring"));
 		Place ("dog", 29.5f, -10.9f, 1);
-		Assert.True (Find<Animator> ("Bear").GetBool ("run") && Find<Collider2D> ("Bear").isTrigger);
-		Assert.True (Find<Animator> ("dog").GetBool ("bark") && Find<AudioSource> ("dog").isPlaying);
-		Assert.Equal (0f, Find<Rigidbody2D> ("dog").velocity.x);
+		Assert.True (Get<Animator> ("Bear").GetBool ("run") && Get<Collider2D> ("Bear").isTrigger);
+		Assert.True (Get<Animator> ("dog").GetBool ("bark") && Get<AudioSource> ("dog").isPlaying);
+		Assert.Equal (0f, Get<Rigidbody2D> ("dog").velocity.x);
 		Place ("Player", 24f);
 		Press (KeyCode.X);
 		Host.Frame ();
 		Assert.Null (Get ("bone"));
-		Assert.True (Find<Animator> ("DogInt").GetBool ("int"));
+		Assert.True (Get<Animator> ("DogInt").GetBool ("int"));
 	}
 
 	[Fact]
@@ -218,9 +217,9 @@ public class JobTests {
 		Press (KeyCode.X);
 		Host.Frame ();
 		Assert.Null (Get ("feth"));
-		Assert.True (Find<Animator> ("Mole").GetBool ("int"));
-		Assert.True (Find<Collider2D> ("Door").isTrigger && Find<Animator> ("Door").GetBool ("open"));
-		Assert.True (Find<AudioSource> ("Door").isPlaying);
+		Assert.True (Get<Animator> ("Mole").GetBool ("int"));
+		Assert.True (Get<Collider2D> ("Door").isTrigger && Get<Animator> ("Door").GetBool ("open"));
+		Assert.True (Get<AudioSource> ("Door").isPlaying);
 	}
 
 	[Fact]
@@ -228,7 +227,7 @@ public class JobTests {
 		Host.Load (2);
 		Host.Frame ();
 		Get ("EndingFade").SendMessage ("setTriggerEnding");
-		Assert.True (Find<Animator> ("EndingStory").GetBool ("ending"));
+		Assert.True (Get<Animator> ("EndingStory").GetBool ("ending"));
 		Get ("EndingFade").SendMessage ("setDisable");
 		Assert.Null (Get ("EndingFade"));
 		var printed = new StringWriter ();
@@ -242,7 +241,7 @@ public class JobTests {
 
 	[Fact]
 	public void Player_JumpsOnlyAfterLandingAndJumpDelta_AndLandsOnlyOnBackground () {
-		var player = Find<PlayerController> ("Player");
+		var player = Get<PlayerController> ("Player");
 		Press (KeyCode.Z);
 		Place ("Player", -1f, -9f, 1);
 		Assert.True (player.isJumping);
@@ -271,7 +270,7 @@ public class JobTests {
 		Place ("Player", -20f);
 		Press (KeyCode.X);
 		Host.Frame ();
-		var bird = Find<BirdController> ("bird");
+		var bird = Get<BirdController> ("bird");
 		Assert.Equal (0, bird.stage);
 		UnityEngine.Object.Destroy (bird.gameObject);
 		Carry ("Egg", -20f);
@@ -282,15 +281,15 @@ public class JobTests {
 	[Fact]
 	public void Dog_StillWithinMoveThreshold_AndJumpsTowardAPlayerAboveJumpThreshold () {
 		SpawnDog ();
-		var body = Find<Rigidbody2D> ("dog");
+		var body = Get<Rigidbody2D> ("dog");
 		Place ("dog", 14.3f, -10.9f, 50);
 		Assert.Equal (0f, body.velocity.x);
 		Place ("dog", 14.1f, -10.9f, 1);
 		Assert.Equal (5f, body.velocity.x);
 		Place ("Player", 12f, -9.9f, 1);
-		Assert.False (Find<DogController> ("dog").isJumping);
+		Assert.False (Get<DogController> ("dog").isJumping);
 		Place ("Player", 12f, -9.7f, 1);
-		Assert.True (Find<DogController> ("dog").isJumping);
+		Assert.True (Get<DogController> ("dog").isJumping);
 		Assert.Equal (12f, body.velocity.y);
 	}
 
@@ -299,10 +298,10 @@ public class JobTests {
 		SpawnDog ();
 		Place ("Player", 30f, -11.5f, 1);
 		Place ("dog", 29.5f, -10.9f, 1);
-		Assert.True (Find<Animator> ("Bear").GetBool ("run"));
+		Assert.True (Get<Animator> ("Bear").GetBool ("run"));
 		Place ("dog", 15f, -10.9f, 1);
 		Place ("Player", 26f, -11.5f, 1);
-		Assert.True (Find<Animator> ("Bear").GetBool ("isRoaring"));
+		Assert.True (Get<Animator> ("Bear").GetBool ("isRoaring"));
 	}
 
 	[Fact]
@@ -310,7 +309,7 @@ public class JobTests {
 		foreach (var (zone, x, parameter) in new[] { ("Squirrel", 5f, "int"), ("Chest", 8f, "open"), ("Mole", -4f, "int"), ("DogInt", 24f, "int") }) {
 			Place ("Player", x);
 			Press (KeyCode.X);
-			Assert.False (Find<Animator> (zone).GetBool (parameter));
+			Assert.False (Get<Animator> (zone).GetBool (parameter));
 		}
 		Assert.False (GameManager.instance.interact.isPlaying);
 		Carry ("Bone", -33f);
