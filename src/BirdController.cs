@@ -105,6 +105,7 @@ public class BirdController : MonoBehaviour
 			faceLeft = true;
 		}
 
+		audio.Stop ();
 		anim.SetTrigger ("bird2");
 		stage = 4;
 	}
