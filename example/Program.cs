@@ -86,7 +86,7 @@ Press (KeyCode.X);
 Place ("Player", -24f, -11.5f, 2);
 Say (8, $"egg carried in front of the bird: stage {Get<BirdController> ("bird").stage}");
 Host.Frame (60);
-Say (8, $"bird at target 1: stage {Get<BirdController> ("bird").stage}, at {Get ("bird").transform.position}, flapping {Get<AudioSource> ("bird").isPlaying}");
+Say (8, $"bird at target 1: stage {Get<BirdController> ("bird").stage}, at {Get ("bird").transform.position}");
 Place ("Player", -20f);
 Say (8, $"egg still carried in the nest (mistake): stage {Get<BirdController> ("bird").stage}, interact sound {GameManager.instance.interact.isPlaying}");
 Press (KeyCode.X);

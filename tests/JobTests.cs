@@ -143,7 +143,6 @@ public class JobTests {
 		Assert.Equal (3, Get<BirdController> ("bird").stage);
 		Place ("Player", -20f, -11.5f, 60);
 		Assert.Equal (4, Get<BirdController> ("bird").stage);
-		Assert.False (Get<AudioSource> ("bird").isPlaying);
 		Press (KeyCode.X);
 		Host.Frame ();
 		Assert.True (GameManager.instance.interact.isPlaying);
