@@ -14,7 +14,7 @@ public class BirdController : MonoBehaviour
 	public delegate void NeedDone ();
 
 	private Animator anim;
-	private Vector3 targetPositon; 
+	private Vector3 targetPosition; 
 	public NeedDone nd;
 	public int stage;
 
@@ -24,13 +24,13 @@ public class BirdController : MonoBehaviour
 	void Start ()
 	{
 		anim = GetComponent<Animator> ();
-		targetPositon = transform.position;
+		targetPosition = transform.position;
 	}
 	
 	// Update is called once per frame
 	void Update ()
 	{
-		Vector3 offset = transform.position - targetPositon;
+		Vector3 offset = transform.position - targetPosition;
 
 		// Within 0.05 on both axes counts as arrival; the pending callback runs once and is then
 		// cleared, so it never fires again on later frames.
@@ -42,7 +42,7 @@ public class BirdController : MonoBehaviour
 			return;
 		}
 		
-		Vector3 pos = Vector3.MoveTowards (transform.position, targetPositon, Time.deltaTime * moveSpeed);
+		Vector3 pos = Vector3.MoveTowards (transform.position, targetPosition, Time.deltaTime * moveSpeed);
 		transform.position = pos;
 	}
 
@@ -67,7 +67,7 @@ public class BirdController : MonoBehaviour
 			audio.Play ();
 		}
 
-		targetPositon = targets [targetNum].position;
+		targetPosition = targets [targetNum].position;
 
 		switch (targetNum) {
 		case 0:

@@ -40,7 +40,7 @@ public class ChestController : MonoBehaviour
 			// Removes the first object tagged key, so only one key should exist.
 			Destroy (GameObject.FindGameObjectWithTag ("key"));
 			// Clears the player's carrying animation layer because the carried key is gone.
-			GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerController>().setUnPickUpStaet();
+			GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerController>().setUnPickUpState();
 			open ();
 		}
 	}

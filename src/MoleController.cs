@@ -40,7 +40,7 @@ public class MoleController : MonoBehaviour
 			
 			// Removes the first object tagged feth.
 			Destroy (GameObject.FindGameObjectWithTag ("feth"));
-			GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerController>().setUnPickUpStaet();
+			GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerController>().setUnPickUpState();
 			GetComponent<Animator> ().SetTrigger ("int");
 		}
 	}

@@ -37,7 +37,7 @@ public class OnDogInt : MonoBehaviour
 			GameManager.instance.playInteractSound ();
 			
 			Destroy (GameObject.FindGameObjectWithTag ("bone"));
-			GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerController>().setUnPickUpStaet();
+			GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerController>().setUnPickUpState();
 			triggerAnim.SetTrigger ("int");
 		}
 	

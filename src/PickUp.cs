@@ -40,7 +40,7 @@ public class PickUp : MonoBehaviour
 			pickDeltaNow = 0f;
 			isPickingUp = false;
 			putMeDown ();
-			player.setUnPickUpStaet ();
+			player.setUnPickUpState ();
 		}
 	}
 

@@ -98,7 +98,7 @@ public class PlayerController : MonoBehaviour {
 		anim.SetLayerWeight(1,1f);
 	}
 
-	public void setUnPickUpStaet() {
+	public void setUnPickUpState() {
 		anim.SetLayerWeight(1,0f);
 	}
 

@@ -46,7 +46,7 @@ public class SquController : MonoBehaviour
 			nutEnter = false;
 			GameManager.instance.playInteractSound ();
 			Destroy (GameObject.FindGameObjectWithTag ("nut"));
-			GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerController>().setUnPickUpStaet();
+			GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerController>().setUnPickUpState();
 			// The int trigger is set twice on the same animator.
 			GetComponent<Animator> ().SetTrigger ("int");
 			anim.SetTrigger ("int");
