@@ -44,11 +44,10 @@ public class DogController : MonoBehaviour {
 		}
 
 		Vector2 vel = rigidbody2D.velocity;
-		float offset = 0f;
 		bool forJumpVelDone = false;
 
 
-		offset = player.position.x - transform.position.x;
+		float offset = player.position.x - transform.position.x;
 
 		jumpDeltaNow += Time.fixedDeltaTime;
 		// Jumps only after jumpDelta seconds since the last jump and when the player is more than
@@ -111,7 +110,7 @@ public class DogController : MonoBehaviour {
 	
 	public void groundCheck(){
 		// Lands when a line from CheckStartPosition to GroundPosition hits the Background layer.
-		if(isJumping && Physics2D.Linecast((Vector2)groundCheckStartPos.position, (Vector2)groundCheckPos.position,1 << LayerMask.NameToLayer("Background")))
+		if(isJumping && Physics2D.Linecast(groundCheckStartPos.position, groundCheckPos.position,1 << LayerMask.NameToLayer("Background")))
 		{
 			isJumping = false;
 			anim.SetBool("isJumping", false);
