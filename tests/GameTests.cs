@@ -1,4 +1,4 @@
-// One test a job of shared/jobs.md through the real scripts in the example's scenes, then the rules they rest on.
+// A test for each part of the game through the real scripts in the example's scenes, then the rules they rest on.
 // One class, so that the tests, which share the engine's one loaded level, run one after another.
 using System;
 using System.IO;
@@ -6,8 +6,8 @@ using UnityEngine;
 using Xunit;
 using static Scenes;
 
-public class JobTests {
-	public JobTests () {
+public class GameTests {
+	public GameTests () {
 		Install ();
 		Input.held.Clear ();
 		Host.Load (1);
@@ -28,7 +28,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job01_TitleFillsTheViewAndTheStartButtonLoadsTheLevel () {
+	public void TitleFillsTheViewAndTheStartButtonLoadsTheLevel () {
 		Host.Load (0);
 		Host.Frame ();
 		Assert.Equal (Camera.main.orthographicSize * 2f, Get<SpriteRenderer> ("Title").bounds.size.y, 3);
@@ -52,7 +52,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job02_WalkingJumpingAndTheLeaves () {
+	public void WalkingJumpingAndTheLeaves () {
 		var body = Get<Rigidbody2D> ("Player");
 		var player = Get<PlayerController> ("Player");
 		Press (KeyCode.LeftArrow);
@@ -78,7 +78,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job03_CameraFollowsAndStopsAtTheEdges () {
+	public void CameraFollowsAndStopsAtTheEdges () {
 		Place ("Player", 0f, 0f);
 		Assert.Equal (0f, Camera.main.transform.position.x);
 		Place ("Player", -48f);
@@ -90,14 +90,14 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job04_ParallaxFollowsTheCameraAndThePlayersHeight () {
+	public void ParallaxFollowsTheCameraAndThePlayersHeight () {
 		Place ("Player", 10f, -9.5f);
 		Assert.Equal (-10f / 73.42f * 10f, Position ("Hills").x, 3);
 		Assert.Equal (1f, Position ("Hills").y, 3);
 	}
 
 	[Fact]
-	public void Job05_PickUpAndPutDown () {
+	public void PickUpAndPutDown () {
 		Carry ("Egg", -31f);
 		Assert.True (Carried ("Egg"));
 		Assert.Equal (Position ("pickUpPosition"), Position ("Egg"));
@@ -111,7 +111,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job06_OneWayPlatformsOpenWhileInside () {
+	public void OneWayPlatformsOpenWhileInside () {
 		Place ("Player", -36f);
 		Assert.True (Get<Collider2D> ("Platform").isTrigger);
 		Place ("Player", -44f);
@@ -124,7 +124,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job07_DeathZoneReloadsTheLevel () {
+	public void DeathZoneReloadsTheLevel () {
 		var player = Get ("Player");
 		Place ("Player", 44f, -11.5f, 1);
 		Assert.True (player == null);
@@ -133,7 +133,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job08_BirdEggAndFeather () {
+	public void BirdEggAndFeather () {
 		Place ("Player", -28f, -11.5f, 1);
 		Assert.Equal (1, Get<BirdController> ("bird").stage);
 		Host.Frame (40);
@@ -153,7 +153,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job09_NutKeyChestMapAndTheEnding () {
+	public void NutKeyChestMapAndTheEnding () {
 		Place ("Player", 2f);
 		Assert.Equal (new Vector3 (2.69f, -12.13f).ToString (), Position ("nut").ToString ());
 		Press (KeyCode.X);
@@ -178,7 +178,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job10_DogFollowsJumpsAndScaresTheBear () {
+	public void DogFollowsJumpsAndScaresTheBear () {
 		SpawnDog ();
 		Assert.Equal (new Vector3 (11.25f, -10.9f).ToString (), Position ("dog").ToString ());
 		Host.Frame ();
@@ -205,7 +205,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job11_FeatherToTheMoleOpensTheDoor () {
+	public void FeatherToTheMoleOpensTheDoor () {
 		Place ("Player", -28f, -11.5f, 40);
 		Carry ("Egg", -31f);
 		Place ("Player", -24f, -11.5f, 60);
@@ -223,7 +223,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void Job12_EndingEventsAndButtons () {
+	public void EndingEventsAndButtons () {
 		Host.Load (2);
 		Host.Frame ();
 		Get ("EndingFade").SendMessage ("setTriggerEnding");
